@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the sound effects set in the inspector by name.
+/// </summary>
+public class SoundMgr : Singleton<SoundMgr>
+{
+    public Sound[] sounds;
+
+    void Awake()
+    {
+        // Each sound gets its own AudioSource on a child named after it, before any Start plays one.
+        for (int i = 0; i < sounds.Length; i++)
+        {
+            GameObject _SoundObj = new GameObject(sounds[i].name);
+            _SoundObj.transform.SetParent(transform);
+            sounds[i].SetSource(_SoundObj.AddComponent<AudioSource>());
+        }
+    }
+
+    public void PlaySound(string _Name)
+    {
+        for (int i = 0; i < sounds.Length; i++)
+        {
+            if (sounds[i].name == _Name)
+            {
+                sounds[i].Play();
+                return;
+            }
+        }
+        Debug.Log("SoundMgr: no sound " + _Name);
+    }
+
+    public void PlaySoundSFX(string _Name, float _Pitch, float _Volume)
+    {
+        for (int i = 0; i < sounds.Length; i++)
+        {
+            if (sounds[i].name == _Name)
+            {
+                sounds[i].PlaySFX(_Volume, _Pitch);
+                return;
+            }
+        }
+        Debug.Log("SoundMgr: no sound " + _Name);
+    }
+}
