@@ -45,10 +45,8 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             var copy = Copy(source, null, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToArray())
-                for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized)
-                            f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
+                foreach (var f in SerializedFields(pair.Key.GetType()))
+                    f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -56,6 +54,15 @@ namespace UnityEngine
                 foreach (var c in t.gameObject.components.ToArray())
                     Engine.Added(c);
             return original is GameObject ? (T)(Object)copy : (T)map[(Object)original];
+        }
+
+        /// <summary>The fields Unity's inspector keeps: public or [SerializeField], not [NonSerialized].</summary>
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (var t = type; t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.Attributes.HasFlag(FieldAttributes.NotSerialized))
+                        yield return f;
         }
 
         static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -114,6 +121,10 @@ namespace UnityEngine
 
         internal Component Attach(Component c)
         {
+            // As Unity's serializer does, arrays and strings that the inspector keeps are never null.
+            foreach (var f in SerializedFields(c.GetType()))
+                if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType == typeof(string)))
+                    f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : "");
             c.gameObject = this;
             components.Add(c);
             return c;
