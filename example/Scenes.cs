@@ -103,6 +103,7 @@ public static class Scenes
     static GameObject BuildCharacter()
     {
         var character = new GameObject("Character") { tag = "Player" };
+        character.AddComponent<Collider>();
         var set = character.AddComponent<CharSetCtrl>();
         set.Item_Character = new GameObject[GlobalData.BestScore.Length];
         for (int i = 0; i < set.Item_Character.Length; i++)
@@ -267,12 +268,12 @@ public static class Scenes
             var wall = Piece("Wall", spread.transform, new Vector3(0, 2, 0), character);
             wall.IsWall = true;
             spread.ResetItem = new[] { wall.gameObject };
-            var hint = Slot("Slot0", set.transform, new Vector3(4, 1, 0), character, false);
-            Slot("Slot1", set.transform, new Vector3(8, 1, 0), character, true);
+            Slot("Slot0", set.transform, new Vector3(4, 1, 0), character, false);
+            var ring = Slot("Slot1", set.transform, new Vector3(8, 1, 0), character, true);
             if (i == 0)
             {
-                hint.TutorialObje = new[] { Mesh("TapHint", hint.transform).gameObject };
-                hint.TutorialSet_StageLv = 1;
+                ring.TutorialObje = new[] { Mesh("TapHint", ring.transform).gameObject };
+                ring.TutorialSet_StageLv = 1;
             }
             return set;
         }).ToArray();

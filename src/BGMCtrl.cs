@@ -23,14 +23,12 @@ public class BGMCtrl : Singleton<BGMCtrl>
             if (_Type == "Menu")
             {
                 BGM_Menu.SetActive(true);
-                // The fade targets a source from BGMNum, not the menu or fever object just
-                // enabled.
-                AmbientSound = BGMNum[0].GetComponent<AudioSource>();
+                AmbientSound = BGM_Menu.GetComponent<AudioSource>();
             }
             if (_Type == "Fever")
             {
                 BGM_Fever.SetActive(true);
-                AmbientSound = BGMNum[1].GetComponent<AudioSource>();
+                AmbientSound = BGM_Fever.GetComponent<AudioSource>();
             }
             if (_Type == "Clear")
             {

@@ -39,10 +39,9 @@ public class  LocalizeData  {
     /// </summary>
     public static string[] TapLocal             = { "Tap",                                "탭",                    "タップ",          "Zum Spielen antippen",      "Tap"};
     /// <summary>
-    /// Five elements again, with English text reused in most columns; index 5 is out of range for
-    /// this array as well.
+    /// English text is reused in most columns.
     /// </summary>
-    public static string[] TapPressLocal        = { "Tap to dash, hold to keep going",      "탭 혹은 누르기",        "Tap to dash, hold to keep going",      "Tap to dash, hold to keep going",      "Tap to dash, hold to keep going"};
+    public static string[] TapPressLocal        = { "Tap to dash, hold to keep going",      "탭 혹은 누르기",        "Tap to dash, hold to keep going",      "Tap to dash, hold to keep going",      "Tap to dash, hold to keep going",      "Tap to dash, hold to keep going"};
     public static string[] TapStartLocal        = { "Tap to start",                   "탭하여 시작",             "タップしてプレイ",      "Zum Spielen antippen",           "點擊開始遊戲",              "点击开始游戏"};
     public static string[] RetryLocal           = { "Retry",                          "재도전",                    "リトライ",      "Wiederholen",           "重試",              "重试"};
     public static string[] CoolLocal            = { "Cool",                           "좋아" ,                    "上等",          "Sauber",      "Cool",              "Cool"};
