@@ -34,7 +34,7 @@ public class MoPubAndroid : MoPubBase
     public static void CreateBanner(string adUnitId, AdPosition position) => Engine.Later(() =>
     {
         if (NoFill)
-            MoPubManager.Raise(MoPubManager.OnAdFailedEvent, adUnitId, "NO_FILL");
+            MoPubManager.OnAdFailedEvent?.Invoke(adUnitId, "NO_FILL");
         else
             MoPubManager.OnAdLoadedEvent?.Invoke(adUnitId, 50f);
     });
@@ -52,7 +52,7 @@ public class MoPubAndroid : MoPubBase
     public static void RequestInterstitialAd(string adUnitId, string keywords, string userDataKeywords) => Engine.Later(() =>
     {
         if (NoFill)
-            MoPubManager.Raise(MoPubManager.OnInterstitialFailedEvent, adUnitId, "NO_FILL");
+            MoPubManager.OnInterstitialFailedEvent?.Invoke(adUnitId, "NO_FILL");
         else
             MoPubManager.OnInterstitialLoadedEvent?.Invoke(adUnitId);
     });
@@ -82,8 +82,6 @@ public static class MoPubManager
             OnInterstitialLoadedEvent = OnInterstitialDismissedEvent = null;
         };
     }
-
-    internal static void Raise(Action<string, string> handler, string adUnitId, string error) => handler?.Invoke(adUnitId, error);
 }
 
 public static class ADXGDPRManager

@@ -89,15 +89,10 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
         /// <summary>How often Play was called; nothing is heard.</summary>
         public int PlayCount { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-            PlayCount++;
-        }
+        public void Play() => PlayCount++;
     }
 
     public class AudioListener : Behaviour

@@ -184,25 +184,20 @@ namespace UnityEngine
             }
             if (target is GameObject go)
                 Kill(go);
-            else if (target is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
             else if (target != null)
                 target.destroyed = true;
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, string methodName)
         {
-            var method = Find(owner.GetType(), methodName, null);
+            var method = Find(owner.GetType(), methodName);
             if (method == null)
                 throw new MissingMethodException(owner.GetType().Name, methodName);
             Step(owner, (IEnumerator)method.Invoke(owner, null));
         }
 
-        /// <summary>Finds the method a message names: one with a parameter that takes the value, or none.</summary>
-        internal static MethodInfo Find(Type type, string name, object value)
+        /// <summary>Finds the method a message names: one with a parameter, else one with none.</summary>
+        internal static MethodInfo Find(Type type, string name)
         {
             if (methods.TryGetValue((type, name), out var cached))
                 return cached;
@@ -269,7 +264,7 @@ namespace UnityEngine
 
         static void Call(MonoBehaviour m, string name)
         {
-            var method = Find(m.GetType(), name, null);
+            var method = Find(m.GetType(), name);
             if (method != null && method.GetParameters().Length == 0)
                 Invoke(m, method, null);
         }

@@ -160,7 +160,7 @@ namespace UnityEngine
             bool received = false;
             foreach (var c in components.OfType<MonoBehaviour>().ToArray())
             {
-                var method = Engine.Find(c.GetType(), methodName, value);
+                var method = Engine.Find(c.GetType(), methodName);
                 if (method == null)
                     continue;
                 received = true;

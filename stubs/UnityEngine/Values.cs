@@ -24,8 +24,6 @@ namespace UnityEngine
             var d = a - b;
             return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
-
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     public struct Vector2
@@ -62,8 +60,6 @@ namespace UnityEngine
 
         public static Color white => new Color(1, 1, 1);
         public static Color red => new Color(1, 0, 0);
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Color32
