@@ -20,27 +20,35 @@ public class SoundMgr : Singleton<SoundMgr>
 
     public void PlaySound(string _Name)
     {
-        for (int i = 0; i < sounds.Length; i++)
+        Sound _Sound = FindSound(_Name);
+        if (_Sound != null)
         {
-            if (sounds[i].name == _Name)
-            {
-                sounds[i].Play();
-                return;
-            }
+            _Sound.Play();
         }
-        Debug.Log("SoundMgr: no sound " + _Name);
     }
 
     public void PlaySoundSFX(string _Name, float _Pitch, float _Volume)
+    {
+        Sound _Sound = FindSound(_Name);
+        if (_Sound != null)
+        {
+            _Sound.PlaySFX(_Volume, _Pitch);
+        }
+    }
+
+    /// <summary>
+    /// The sound with that name; an unknown name is logged and gives null.
+    /// </summary>
+    Sound FindSound(string _Name)
     {
         for (int i = 0; i < sounds.Length; i++)
         {
             if (sounds[i].name == _Name)
             {
-                sounds[i].PlaySFX(_Volume, _Pitch);
-                return;
+                return sounds[i];
             }
         }
         Debug.Log("SoundMgr: no sound " + _Name);
+        return null;
     }
 }

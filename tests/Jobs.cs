@@ -79,7 +79,7 @@ public class Jobs : Play
     {
         Load(Scenes.Main);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayDayTime"));
-        PlayerPrefs.SetString("PlayDate", LangDate(25));
+        PlayerPrefs.SetString("PlayDate", PlayDateHoursAgo(25));
         Load(Scenes.Main);
         Assert.Equal(2, PlayerPrefs.GetInt("PlayDayTime"));
         Load(Scenes.Main);

@@ -81,7 +81,7 @@ public class Rules : Play
     public void PlayDayNeedsAWholeDay()
     {
         PlayerPrefs.SetInt("PlayDayTime", 4);
-        PlayerPrefs.SetString("PlayDate", LangDate(23));
+        PlayerPrefs.SetString("PlayDate", PlayDateHoursAgo(23));
         Load(Scenes.Main);
         Assert.Equal(4, PlayerPrefs.GetInt("PlayDayTime"));
     }
