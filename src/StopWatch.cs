@@ -19,9 +19,7 @@ public class StopWatch : Singleton<StopWatch>
     {
         GlobalData.IsStopWatchGo = false;
 
-        // Both a string and an int are read from "BestTimeScore"; PlayerPrefs keeps them as
-        // separate typed values.
-        BestTimeScoreStr = PlayerPrefs.GetString("BestTimeScore");
+        BestTimeScoreStr = PlayerPrefs.GetString("BestTimeScoreStr");
         BestTimeScore = PlayerPrefs.GetInt("BestTimeScore");
         CurTimeScoreText.text = "00 :00 :00";
         ResultCurTimeScoreText.text = "00 :00 :00";
@@ -69,7 +67,7 @@ public class StopWatch : Singleton<StopWatch>
         ResultCurTimeScoreText.text = text2;
 
         // Runs every frame even while stopped; a higher score saves both the int and the formatted
-        // text under the same key "BestTimeScore".
+        // text.
         if (BestTimeScore < CurTimeScore)
         {
             BestTimeScore = CurTimeScore;
@@ -77,7 +75,7 @@ public class StopWatch : Singleton<StopWatch>
             BestTimeScoreText.text = text2;
             ResultBestTimeScoreText.text = text2;
             PlayerPrefs.SetInt("BestTimeScore", BestTimeScore);
-            PlayerPrefs.SetString("BestTimeScore", BestTimeScoreStr);
+            PlayerPrefs.SetString("BestTimeScoreStr", BestTimeScoreStr);
             PlayerPrefs.Save();
         }
     }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Pritavel.ADxEvent;
 using UnityEngine;
@@ -372,14 +374,25 @@ public class Jobs : Play
     [Fact]
     public void StopwatchRunsKeepsTheBestAndAddsPlayTime()
     {
+        string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        Engine.Reset(prefs);
         Load(Scenes.Main);
         GlobalData.IsStopWatchGo = true;
         Engine.Run(2f);
         Get<StopWatch>().EndTime();
         Assert.Equal("00 : 01 : 19", Text("CurTimeScoreText").text);
-        Assert.Equal(3, PlayerPrefs.GetInt("BestTimeScore"));
-        Assert.Equal("00 : 01 : 19", PlayerPrefs.GetString("BestTimeScore"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalPlayTime"));
+
+        // A shorter run after Main loads again, then a relaunch: the first run's best stays.
+        Load(Scenes.Main);
+        GlobalData.IsStopWatchGo = true;
+        Engine.Run(0.5f);
+        Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
+        Engine.Reset(prefs);
+        File.Delete(prefs);
+        Load(Scenes.Main);
+        Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
+        Assert.Equal(3, PlayerPrefs.GetInt("BestTimeScore"));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
-// Stand-in for Unity's PlayerPrefs (not Unity itself): int and string values kept apart under one
-// key, written by Save to the file the host names, so that the next launch reads them again.
+// Stand-in for Unity's PlayerPrefs (not Unity itself): one value per key, an int or a string (each
+// Set replaces what the key held; a Get of the other type gives 0 or ""), written by Save to the file the host names, so that the next launch reads them again.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -19,8 +19,17 @@ namespace UnityEngine
 
         public static int GetInt(string key) => store.Ints.TryGetValue(key, out var v) ? v : 0;
         public static string GetString(string key) => store.Strings.TryGetValue(key, out var v) ? v : "";
-        public static void SetInt(string key, int value) => store.Ints[key] = value;
-        public static void SetString(string key, string value) => store.Strings[key] = value;
+        public static void SetInt(string key, int value)
+        {
+            store.Strings.Remove(key);
+            store.Ints[key] = value;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            store.Ints.Remove(key);
+            store.Strings[key] = value;
+        }
 
         public static void DeleteAll() => store = new Store();
 
