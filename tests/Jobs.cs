@@ -389,8 +389,8 @@ public class Jobs : Play
         Engine.Run(0.5f);
         Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
         Engine.Reset(prefs);
-        File.Delete(prefs);
         Load(Scenes.Main);
+        File.Delete(prefs);
         Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
         Assert.Equal(3, PlayerPrefs.GetInt("BestTimeScore"));
     }

@@ -74,7 +74,7 @@ namespace UnityEngine
                     Call(m, "Start");
                 }
             foreach (var c in Live().ToArray())
-                if (c is MonoBehaviour m && m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy)
+                if (c is MonoBehaviour m && Running(m))
                     Call(m, "Update");
             foreach (var r in routines.ToArray())
             {
@@ -87,7 +87,7 @@ namespace UnityEngine
                 }
             }
             foreach (var c in Live().ToArray())
-                if (c is MonoBehaviour m && m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy)
+                if (c is MonoBehaviour m && Running(m))
                     Call(m, "OnGUI");
             foreach (var d in timedDestroys.ToArray())
                 if (Time.time >= d.at)
@@ -261,6 +261,8 @@ namespace UnityEngine
             m.awoken = true;
             Call(m, "Awake");
         }
+
+        static bool Running(MonoBehaviour m) => m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy;
 
         static void Call(MonoBehaviour m, string name)
         {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's PlayerPrefs (not Unity itself): one value per key, an int or a string (each
-// Set replaces what the key held; a Get of the other type gives 0 or ""), written by Save to the file the host names, so that the next launch reads them again.
+// Set replaces what the key held; a Get of the other type gives 0 or ""), written by Save to the
+// file the host names, so that the next launch reads them again.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -19,6 +20,7 @@ namespace UnityEngine
 
         public static int GetInt(string key) => store.Ints.TryGetValue(key, out var v) ? v : 0;
         public static string GetString(string key) => store.Strings.TryGetValue(key, out var v) ? v : "";
+
         public static void SetInt(string key, int value)
         {
             store.Strings.Remove(key);
