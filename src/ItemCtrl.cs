@@ -84,16 +84,16 @@ public class ItemCtrl : MonoBehaviour {
                 MonPer = 5;
             }
 
-            // Example with MonPer 3: PerCountMax is 18 and Range returns 0..17. Values 0..3 leave
-            // the slot empty, 4..5 place a monster, and 6..17 try a fever item.
+            // Example with MonPer 3: PerCountMax is 18 and Range returns 0..17. Values 0..2 leave
+            // the slot empty, 3..5 place a monster, and 6..17 try a fever item.
             int PerCountMax = Per + MonPer + MonPerMax;
             int PerCount = UnityEngine.Random.Range(0, PerCountMax);
 
-            if (PerCount <= Per)
+            if (PerCount < Per)
             {
                 return;
             }
-            if (Per < PerCount && PerCount < Per + MonPer)
+            if (Per <= PerCount && PerCount < Per + MonPer)
             {
                 MonGo();
             }

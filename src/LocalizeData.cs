@@ -33,11 +33,7 @@ public class  LocalizeData  {
     public static string[] ContinueQLocal       = { "Continue?",                       "이어하시겠습니까?",    "続けよう?",      "Fortfahren?",         "是否繼續？",                      "是否繼續？"};
     public static string[] ContinueLocal        = { "Continue",                       "이어하기",             "続けよう",      "Fortfahren",         "繼續",                      "继续"};
     public static string[] NothanksLocal        = { "No thanks",                       "괜찮습니다.",          "辞めよう",      "Aufhören",         "不，謝謝",                      "不，謝謝"};
-    /// <summary>
-    /// This array has only five elements where the others have six, so reading index 5 here throws
-    /// an IndexOutOfRangeException.
-    /// </summary>
-    public static string[] TapLocal             = { "Tap",                                "탭",                    "タップ",          "Zum Spielen antippen",      "Tap"};
+    public static string[] TapLocal             = { "Tap",                                "탭",                    "タップ",          "Zum Spielen antippen",      "Tap",      "Tap"};
     /// <summary>
     /// English text is reused in most columns.
     /// </summary>

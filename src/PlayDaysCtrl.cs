@@ -19,13 +19,13 @@ public class PlayDaysCtrl : Singleton<PlayDaysCtrl> {
         // check below then gives zero.
         if (string.IsNullOrEmpty(StringDate))
         {
-            StringDate = System.Convert.ToString(System.DateTime.Now);
+            StringDate = System.Convert.ToString(System.DateTime.Now, System.Globalization.CultureInfo.InvariantCulture);
             PlayerPrefs.SetString("PlayDate", StringDate);
             PlayerPrefs.Save();
             AddPlayDays(1);
         }
 
-        OldDate = System.Convert.ToDateTime(StringDate);
+        OldDate = System.Convert.ToDateTime(StringDate, System.Globalization.CultureInfo.InvariantCulture);
         newDate = System.DateTime.Now;
         System.TimeSpan difference = newDate - OldDate;
 
@@ -35,7 +35,7 @@ public class PlayDaysCtrl : Singleton<PlayDaysCtrl> {
 
         if (daysFromLastTime >= 1)
         {
-            newStringDate = System.Convert.ToString(newDate);
+            newStringDate = System.Convert.ToString(newDate, System.Globalization.CultureInfo.InvariantCulture);
             PlayerPrefs.SetString("PlayDate", newStringDate);
             PlayerPrefs.Save();
             AddPlayDays(1);

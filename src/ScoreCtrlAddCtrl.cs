@@ -166,7 +166,7 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
             }
             if (GlobalData.IsGetDistScore)
             {
-                PointGet = (int)Mathf.Round(StepCount * GlobalData.ExplosionPoint_Mon);
+                PointGet = (int)Mathf.Round(_DistStepCount * GlobalData.ExplosionPoint_Mon);
             }
 
             ScoreCtrl.Instance.ScoreCheck(PointGet, _GetPos, true);
@@ -197,7 +197,7 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
             }
             if (GlobalData.IsGetDistScore)
             {
-                PointGet= (int)Mathf.Round(StepCount * GlobalData.ExplosionPoint_Wall);
+                PointGet= (int)Mathf.Round(_DistStepCount * GlobalData.ExplosionPoint_Wall);
             }
 
             ScoreCtrl.Instance.ScoreCheck(PointGet, _GetPos, true);

@@ -36,23 +36,16 @@ public class StopWatch : Singleton<StopWatch>
             CurTimeScore = (int)CurScoreF;
             CurTimeScore = CurTimeScore + 1;
 
-            MillisecValue = MillisecValue + Time.deltaTime;
-            // The fraction is dropped every frame, so this counts frames rather than real
-            // milliseconds.
-            MillisecValue = (int)MillisecValue;
+            // Hundredths of a second: they carry into a second at 100, and seconds into a minute
+            // at 60.
+            MillisecValue = MillisecValue + Time.deltaTime * 100;
 
-            // The counter rolls over into a second only after passing 100, and the seconds into a
-            // minute only after passing 60, so displayed units do not match real time.
-            if (MillisecValue > 100)
+            if (MillisecValue >= 100)
             {
                 SecValue = SecValue + 1;
-                MillisecValue = 0;
+                MillisecValue = MillisecValue - 100;
             }
-            else
-            {
-                MillisecValue = MillisecValue + 1;
-            }
-            if (SecValue > 60)
+            if (SecValue >= 60)
             {
                 MinValue = MinValue + 1;
                 SecValue = 0;
@@ -62,7 +55,7 @@ public class StopWatch : Singleton<StopWatch>
             MillisecValue = (int)MillisecValue;
         }
 
-        string text2 = string.Format("{0:00} : {1:00} : {2:00}", MinValue, SecValue, MillisecValue);
+        string text2 = string.Format("{0:00} : {1:00} : {2:00}", MinValue, SecValue, (int)MillisecValue);
         CurTimeScoreText.text = text2;
         ResultCurTimeScoreText.text = text2;
 
@@ -84,7 +77,7 @@ public class StopWatch : Singleton<StopWatch>
         GlobalData.IsStopWatchGo = false;
 
         _TotalPlayTime = PlayerPrefs.GetInt("TotalPlayTime");
-        // Adds minutes and seconds as the counters show them, not real elapsed time.
+        // Adds the whole minutes and seconds the counters show.
         int _PlayTime = (int)Mathf.Round(MinValue * 60 + SecValue);
         int _TotalTimeAdd = _TotalPlayTime + _PlayTime;
         PlayerPrefs.SetInt("TotalPlayTime", _TotalTimeAdd);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Pritavel.ADxEvent;
@@ -64,6 +65,8 @@ public class Jobs : Play
         Engine.Frame();
         Assert.Equal("Zum Spielen antippen", Text("Text_Start").text);
         Assert.Equal("Deutsch", Text("Text_LanguageBtn").text);
+        // Every text has a column for each of the six languages.
+        Assert.All(typeof(LocalizeData).GetFields(), f => Assert.Equal(6, ((string[])f.GetValue(null)).Length));
     }
 
     [Fact]
@@ -86,6 +89,22 @@ public class Jobs : Play
         Assert.Equal(2, PlayerPrefs.GetInt("PlayDayTime"));
         Load(Scenes.Main);
         Assert.Equal(2, PlayerPrefs.GetInt("PlayDayTime"));
+
+        // The date saved under one phone locale reads the same under another.
+        var culture = CultureInfo.CurrentCulture;
+        try
+        {
+            PlayerPrefs.DeleteAll();
+            CultureInfo.CurrentCulture = new CultureInfo("fa-IR");
+            Load(Scenes.Main);
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Load(Scenes.Main);
+            Assert.Equal(1, PlayerPrefs.GetInt("PlayDayTime"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
@@ -378,21 +397,24 @@ public class Jobs : Play
         Engine.Reset(prefs);
         Load(Scenes.Main);
         GlobalData.IsStopWatchGo = true;
-        Engine.Run(2f);
+        // 61.25 s at four frames a second: hundredths carry into seconds at 100, seconds into
+        // minutes at 60, whatever the frame rate.
+        for (int i = 0; i < 245; i++)
+            Engine.Frame(0.25f);
         Get<StopWatch>().EndTime();
-        Assert.Equal("00 : 01 : 19", Text("CurTimeScoreText").text);
-        Assert.Equal(1, PlayerPrefs.GetInt("TotalPlayTime"));
+        Assert.Equal("01 : 01 : 25", Text("CurTimeScoreText").text);
+        Assert.Equal(61, PlayerPrefs.GetInt("TotalPlayTime"));
 
         // A shorter run after Main loads again, then a relaunch: the first run's best stays.
         Load(Scenes.Main);
         GlobalData.IsStopWatchGo = true;
         Engine.Run(0.5f);
-        Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
+        Assert.Equal("01 : 01 : 00", Text("BestTimeScoreText").text);
         Engine.Reset(prefs);
         Load(Scenes.Main);
         File.Delete(prefs);
-        Assert.Equal("00 : 01 : 19", Text("BestTimeScoreText").text);
-        Assert.Equal(3, PlayerPrefs.GetInt("BestTimeScore"));
+        Assert.Equal("01 : 01 : 00", Text("BestTimeScoreText").text);
+        Assert.Equal(62, PlayerPrefs.GetInt("BestTimeScore"));
     }
 
     [Fact]

@@ -98,5 +98,5 @@ public abstract class Play : IDisposable
         piece.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>(), SendMessageOptions.RequireReceiver);
     }
 
-    protected static string PlayDateHoursAgo(double hoursAgo) => Convert.ToString(DateTime.Now.AddHours(-hoursAgo));
+    protected static string PlayDateHoursAgo(double hoursAgo) => Convert.ToString(DateTime.Now.AddHours(-hoursAgo), System.Globalization.CultureInfo.InvariantCulture);
 }

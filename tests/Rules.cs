@@ -159,7 +159,7 @@ public class Rules : Play
         Hit(mon, "Player");
         Assert.False(mon._Mesh.activeSelf);
         Assert.Equal(destroys + 1, Sound("Destroy").PlayCount);
-        Assert.Equal("10", Get<ScoreCtrl>().Text_Score.text);
+        Assert.Equal("60", Get<ScoreCtrl>().Text_Score.text);
     }
 
     [Fact]
@@ -178,7 +178,7 @@ public class Rules : Play
         wall.ResetColl();
         Hit(wall, "Player");
         Assert.Equal("Destroy", animator.LastTrigger);
-        Assert.Equal("20", Get<ScoreCtrl>().Text_Score.text);
+        Assert.Equal("60", Get<ScoreCtrl>().Text_Score.text);
     }
 
     [Fact]
@@ -209,6 +209,10 @@ public class Rules : Play
         GlobalData.isFeverOn = true;
         combo.StepTimeGet(6, "FeverEx", new Vector3());
         Assert.Equal("86", Get<ScoreCtrl>().Text_Score.text);
+        // A monster and a monster wall score by the distance step, as a point ring does.
+        combo.StepTimeGet(1, "IsMon", new Vector3());
+        combo.StepTimeGet(2, "IsWallEx", new Vector3());
+        Assert.Equal("136", Get<ScoreCtrl>().Text_Score.text);
     }
 
     [Fact]
@@ -232,7 +236,7 @@ public class Rules : Play
     }
 
     [Fact]
-    public void MonstersAppearOnlyFromHigherStages()
+    public void MonsterShareGrowsWithStageLevel()
     {
         Load(Scenes.Main);
         var slot = Slot(0, 0);
@@ -240,7 +244,7 @@ public class Rules : Play
         int Monsters()
         {
             int count = 0;
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < 1800; i++)
             {
                 slot.ItemSetting();
                 Assert.True(new[] { slot._Point, slot._Fever, slot._Mon }.Count(o => o.activeSelf) <= 1);
@@ -248,9 +252,10 @@ public class Rules : Play
             }
             return count;
         }
-        Assert.Equal(0, Monsters());
+        // Weights 3 empty, MonPer monster and 12 fever: 1 in 16 below level 6, 3 in 18 at level 12.
+        Assert.InRange(Monsters(), 80, 145);
         PlayerPrefs.SetInt("StageLv", 12);
-        Assert.InRange(Monsters(), 1, 300);
+        Assert.InRange(Monsters(), 255, 345);
     }
 
     [Fact]

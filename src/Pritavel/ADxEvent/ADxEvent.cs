@@ -207,8 +207,7 @@ namespace Pritavel.ADxEvent {
                 return false;
 
             Debug.Log("ADxEvent::LoadInterstitial()");
-            // The loading flag is never set here, so only the loaded flag stops repeated requests
-            // before the load event arrives.
+            _isLoadingInterstitial = true;
             MoPubAndroid.RequestInterstitialAd(interstitialID, string.Empty, string.Empty);
 
             return true;
@@ -300,6 +299,7 @@ namespace Pritavel.ADxEvent {
                 return false;
 
             Debug.Log("ADxEvent::LoadRewarededVideo() - State:" + ADXGDPRManager.GetConsentState());
+            _isLoadingRewaredVideo = true;
             // Consent state 2 sends the "npa"=1 extra, which marks the Google ad request as
             // non-personalized.
             if (ADXGDPRManager.GetConsentState() == 2) {
@@ -409,16 +409,14 @@ namespace Pritavel.ADxEvent {
                     _isLoadingInterstitial = false;
                     _isLoadedInterstitial = false;
                     cbFinishinterstitial = null;
+                    intertitialFinishSuccess = false;
 
                     Debug.Log("ADxEvent::OnApplicationPause() - Call LoadInterstitial()");
                     LoadInterstitial();
                 }
 
                 if (cbFinishRewaredVideo != null) {
-                    // With "=" this sets rewardVideoClosed to the result of (true &&
-                    // rewardVideoFinishSuccess == b). The branch therefore depends only on whether
-                    // a reward was received.
-                    if (rewardVideoClosed = true && rewardVideoFinishSuccess == b) {
+                    if (rewardVideoClosed == true && rewardVideoFinishSuccess == b) {
                         Debug.Log("Reward AD Finished!!");
                         cbFinishRewaredVideo(string.Empty);
                     } else {
@@ -434,7 +432,7 @@ namespace Pritavel.ADxEvent {
                     LoadRewarededVideo();
 
 
-                } else if (rewardVideoClosed = true && rewardVideoFinishSuccess == b) {
+                } else if (rewardVideoClosed == true && rewardVideoFinishSuccess == b) {
                     cbFinishRewaredVideo = null;
                     rewardVideoClosed = false;
                     rewardVideoFinishSuccess = false;
