@@ -292,7 +292,7 @@ public class Jobs : Play
         var rising = sets[0].GetComponentsInChildren<GimmickResetCtrl>(true)[0];
         Assert.Equal(1.1f, rising.GetComponent<Animator>().speed, 3);
         Assert.InRange(rising.transform.GetChild(0).localPosition.y, 0, 2);
-        Assert.True(rising.ChildObje.Any(c => c.activeSelf));
+        Assert.Contains(rising.ChildObje, c => c.activeSelf);
         var pair = sets[0].GetComponentsInChildren<GimmickResetCtrl>(true)[1].transform.GetChild(0);
         Assert.Equal(-2f, pair.GetChild(0).localPosition.y);
         Assert.Equal(2f, pair.GetChild(1).localPosition.y);
