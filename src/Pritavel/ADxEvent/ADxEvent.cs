@@ -395,7 +395,6 @@ namespace Pritavel.ADxEvent {
         /// Callbacks are delivered here, after control returns from the full-screen ad.
         /// </summary>
         void OnApplicationPause(bool focus) {
-            bool b = true;
             if ( focus == false ) {
                 Debug.Log("ADxEvent::OnApplicationPause() - Focus Called");
 
@@ -416,7 +415,7 @@ namespace Pritavel.ADxEvent {
                 }
 
                 if (cbFinishRewaredVideo != null) {
-                    if (rewardVideoClosed == true && rewardVideoFinishSuccess == b) {
+                    if (rewardVideoClosed == true && rewardVideoFinishSuccess == true) {
                         Debug.Log("Reward AD Finished!!");
                         cbFinishRewaredVideo(string.Empty);
                     } else {
@@ -432,7 +431,7 @@ namespace Pritavel.ADxEvent {
                     LoadRewarededVideo();
 
 
-                } else if (rewardVideoClosed == true && rewardVideoFinishSuccess == b) {
+                } else if (rewardVideoClosed == true && rewardVideoFinishSuccess == true) {
                     cbFinishRewaredVideo = null;
                     rewardVideoClosed = false;
                     rewardVideoFinishSuccess = false;
