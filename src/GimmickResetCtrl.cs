@@ -66,7 +66,7 @@ public class GimmickResetCtrl : MonoBehaviour
             {
                 // Integer division steps speed by 0.1: Min 1, step 5, stage 12 gives 1 + 2 * 0.1 =
                 // 1.2, capped at MaxAnimSpeed.
-                AnimSpeed = MinAnimSpeed + ((int)StageLv / (int)IncreaseAnimStageStep) * 0.1f;
+                AnimSpeed = MinAnimSpeed + (StageLv / IncreaseAnimStageStep) * 0.1f;
                 if (AnimSpeed >= MaxAnimSpeed)
                 {
                     AnimSpeed = MaxAnimSpeed;
@@ -89,7 +89,7 @@ public class GimmickResetCtrl : MonoBehaviour
             // The integer Range excludes its maximum, so +1 makes MaxRanPos reachable: 2 to 4
             // yields 2, 3 or 4.
             int ranCaseNum = UnityEngine.Random.Range(MinRanPos, MaxRanPos + 1);
-            GameObject Child = base.transform.GetChild(0).gameObject;
+            GameObject Child = transform.GetChild(0).gameObject;
             Child.transform.localPosition = new Vector3(0, ranCaseNum, 0);
         }
 
@@ -98,13 +98,13 @@ public class GimmickResetCtrl : MonoBehaviour
             int PosNum;
             // ChildRanPos_Stage must be nonzero here or the division throws. Stage 7, step 3 gives
             // 2, capped at MaxChildRanPos.
-            PosNum = (int)StageLv / (int)ChildRanPos_Stage;
+            PosNum = StageLv / ChildRanPos_Stage;
             if (PosNum >= MaxChildRanPos)
             {
                 PosNum = MaxChildRanPos;
             }
 
-            GameObject ChildA = base.transform.GetChild(0).gameObject;
+            GameObject ChildA = transform.GetChild(0).gameObject;
             GameObject ChildA_1 = ChildA.transform.GetChild(0).gameObject;
             GameObject ChildA_2 = ChildA.transform.GetChild(1).gameObject;
 
@@ -162,7 +162,7 @@ public class GimmickResetCtrl : MonoBehaviour
 
         if (_Animator != null)
         {
-            _Animator.speed = AnimSpeed * 1f;
+            _Animator.speed = AnimSpeed;
             // Starts at a random normalized time so the blocks do not animate in lockstep.
             _Animator.Play(0, -1, UnityEngine.Random.Range(0f, 1f));
         }

@@ -72,11 +72,11 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
 
         var _EmissionA = FXStepA.emission;
         // Particle rates scale as 4, 2 and 1 per level. Level 6 gives 24, 12 and 6.
-        _EmissionA.rateOverTime = (int)Mathf.Round(StepCount*4f);
+        _EmissionA.rateOverTime = StepCount * 4;
         var _EmissionB = FXStepB.emission;
-        _EmissionB.rateOverTime = (int)Mathf.Round(StepCount * 2f);
+        _EmissionB.rateOverTime = StepCount * 2;
         var _EmissionC = FXStepC.emission;
-        _EmissionC.rateOverTime = (int)Mathf.Round(StepCount * 1f);
+        _EmissionC.rateOverTime = StepCount;
 
 
         if (GlobalData.IsUseStraightPlay == false)
@@ -206,8 +206,8 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
         // Fixed ratio: 1 fever and 3 points per combo level.
         if (_Type == "IsProgress")
         {
-            int FeverGet2 = (int) Mathf.Round(StepCount * 1f);
-            int PointGet2 = (int)Mathf.Round(StepCount * 3f);
+            int FeverGet2 = StepCount;
+            int PointGet2 = StepCount * 3;
 
             FeverCtrl.Instance.FeverCheck(FeverGet2);
 

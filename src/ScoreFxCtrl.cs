@@ -101,7 +101,7 @@ public class ScoreFxCtrl : Singleton<ScoreFxCtrl>
 
                 if (IsUseLocalFontCombo == true)
                 {
-                    FXStepTxt.GetComponent<TextMesh>().font = Fonts[SelectedLanguageNum];
+                    FXStepTxt.font = Fonts[SelectedLanguageNum];
                     FXStepTxt.GetComponent<MeshRenderer>().material = FontMats[SelectedLanguageNum];
                 }
 
@@ -113,27 +113,27 @@ public class ScoreFxCtrl : Singleton<ScoreFxCtrl>
                 // every language index.
                 if (CurrItem == 0)
                 {
-                    FXStepTxt.text = (LocalizeData.CoolLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.CoolLocal[SelectedLanguageNum];
                 }
                 if (CurrItem == 1)
                 {
-                    FXStepTxt.text = (LocalizeData.GreatLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.GreatLocal[SelectedLanguageNum];
                 }
                 if (CurrItem == 2)
                 {
-                    FXStepTxt.text = (LocalizeData.AwesomeLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.AwesomeLocal[SelectedLanguageNum];
                 }
                 if (CurrItem == 3)
                 {
-                    FXStepTxt.text = (LocalizeData.AmazingLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.AmazingLocal[SelectedLanguageNum];
                 }
                 if (CurrItem == 4)
                 {
-                    FXStepTxt.text = (LocalizeData.FantasticLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.FantasticLocal[SelectedLanguageNum];
                 }
                 if (CurrItem == 5)
                 {
-                    FXStepTxt.text = (LocalizeData.MarvelousLocal[SelectedLanguageNum]).ToString();
+                    FXStepTxt.text = LocalizeData.MarvelousLocal[SelectedLanguageNum];
                 }
             }
         }
@@ -157,11 +157,11 @@ public class ScoreFxCtrl : Singleton<ScoreFxCtrl>
 
                 if (IsUseLocalFontCombo == true)
                 {
-                    StepPointTxt.GetComponent<TextMesh>().font = Fonts[SelectedLanguageNum];
+                    StepPointTxt.font = Fonts[SelectedLanguageNum];
                     StepPointTxt.GetComponent<MeshRenderer>().material = FontMats[SelectedLanguageNum];
                 }
 
-                StepPointTxt.text = (_Point).ToString();
+                StepPointTxt.text = _Point.ToString();
             }
         }
     }

@@ -78,7 +78,7 @@ public class StopWatch : Singleton<StopWatch>
 
         _TotalPlayTime = PlayerPrefs.GetInt("TotalPlayTime");
         // Adds the whole minutes and seconds the counters show.
-        int _PlayTime = (int)Mathf.Round(MinValue * 60 + SecValue);
+        int _PlayTime = MinValue * 60 + SecValue;
         int _TotalTimeAdd = _TotalPlayTime + _PlayTime;
         PlayerPrefs.SetInt("TotalPlayTime", _TotalTimeAdd);
         PlayerPrefs.Save();

@@ -13,6 +13,6 @@ public class WaterMover : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // Only X follows the character; Y and Z stay fixed at 0.
-        transform.position = new Vector3(CharPos.transform.position.x, 0, 0);
+        transform.position = new Vector3(CharPos.position.x, 0, 0);
 	}
 }
