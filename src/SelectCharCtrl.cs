@@ -158,21 +158,20 @@ public class SelectCharCtrl : Singleton<SelectCharCtrl>
         // Prefs are reread on every tap so progress made since Start is seen.
         PlayerPrefsGet();
 
-        int GetCharCheck = _CheckCharNum;
         _CharNum = _CheckCharNum;
-        string GetProKey = "Character" + GetCharCheck;
+        string GetProKey = "Character" + _CheckCharNum;
         PuchaceInt = PlayerPrefs.GetInt(GetProKey);
         string GetAdsKey = "AdsCount" + _CharNum;
         WatchAdsCount = PlayerPrefs.GetInt(GetAdsKey);
 
         // Goal check only runs when the ad unlock is not complete; a finished ad unlock goes
         // straight to SetChar below.
-        if (GlobalData.WatchAds[GetCharCheck] == 0 || GlobalData.WatchAds[GetCharCheck] > WatchAdsCount)
+        if (GlobalData.WatchAds[_CheckCharNum] == 0 || GlobalData.WatchAds[_CheckCharNum] > WatchAdsCount)
         {
-            if (_BestScore >= GlobalData.BestScore[GetCharCheck] && 
-                _StageLv >= GlobalData.StageLv[GetCharCheck] && 
-                _TotalScore >= GlobalData.TotalScore[GetCharCheck] && 
-                _PlayDayTime >= GlobalData.PlayDayTime[GetCharCheck])//1.1 캐릭선택 true 
+            if (_BestScore >= GlobalData.BestScore[_CheckCharNum] && 
+                _StageLv >= GlobalData.StageLv[_CheckCharNum] && 
+                _TotalScore >= GlobalData.TotalScore[_CheckCharNum] && 
+                _PlayDayTime >= GlobalData.PlayDayTime[_CheckCharNum])//1.1 캐릭선택 true 
             {
                 SetChar(_CheckCharNum);
             }//1.1 캐릭선택 true
@@ -181,13 +180,13 @@ public class SelectCharCtrl : Singleton<SelectCharCtrl>
                 LockBox.SetActive(true);
                 RectTransform _UnlockTF = LockBox_Unlock.GetComponent<RectTransform>();
                 
-                if (GlobalData.WatchAds[GetCharCheck] == 0)
+                if (GlobalData.WatchAds[_CheckCharNum] == 0)
                 {
                     LockBox_ADS_Unlock.SetActive(false); //광고할부 process 진행 안함. 
                     // With no ad option the goal box moves down to centre itself in the popup.
                     _UnlockTF.localPosition = new Vector3(0f, 20f, 0f); //광고할부 process 진행 안함. 
                 }
-                if (GlobalData.WatchAds[GetCharCheck] != 0)
+                if (GlobalData.WatchAds[_CheckCharNum] != 0)
                 {
                     LockBox_ADS_Unlock.SetActive(true);
                     _UnlockTF.localPosition = new Vector3(0f, 150f, 0f); // 조건 미충족시 광고할부 진행 해야함.
@@ -195,11 +194,11 @@ public class SelectCharCtrl : Singleton<SelectCharCtrl>
                 GlobalData.IsCharWinPopUpOpen = true;
                 // _CharNum must already hold this character, because LabelLockCheck and
                 // AdsWatchCheck read it for the ad texts.
-                LabelLockCheck(GetCharCheck);
+                LabelLockCheck(_CheckCharNum);
             }
         }
 
-        if (GlobalData.WatchAds[GetCharCheck] != 0 && GlobalData.WatchAds[GetCharCheck] <= WatchAdsCount)
+        if (GlobalData.WatchAds[_CheckCharNum] != 0 && GlobalData.WatchAds[_CheckCharNum] <= WatchAdsCount)
         {
             SetChar(_CheckCharNum); // 1.2 광고보기 횟수 true
         } //1.2 광고보기 횟수 true
