@@ -55,18 +55,18 @@ public class StopWatch : Singleton<StopWatch>
             MillisecValue = (int)MillisecValue;
         }
 
-        string text2 = string.Format("{0:00} : {1:00} : {2:00}", MinValue, SecValue, (int)MillisecValue);
-        CurTimeScoreText.text = text2;
-        ResultCurTimeScoreText.text = text2;
+        string _CurTimeScoreStr = string.Format("{0:00} : {1:00} : {2:00}", MinValue, SecValue, (int)MillisecValue);
+        CurTimeScoreText.text = _CurTimeScoreStr;
+        ResultCurTimeScoreText.text = _CurTimeScoreStr;
 
         // Runs every frame even while stopped; a higher score saves both the int and the formatted
         // text.
         if (BestTimeScore < CurTimeScore)
         {
             BestTimeScore = CurTimeScore;
-            BestTimeScoreStr = text2;
-            BestTimeScoreText.text = text2;
-            ResultBestTimeScoreText.text = text2;
+            BestTimeScoreStr = _CurTimeScoreStr;
+            BestTimeScoreText.text = _CurTimeScoreStr;
+            ResultBestTimeScoreText.text = _CurTimeScoreStr;
             PlayerPrefs.SetInt("BestTimeScore", BestTimeScore);
             PlayerPrefs.SetString("BestTimeScoreStr", BestTimeScoreStr);
             PlayerPrefs.Save();
