@@ -205,21 +205,21 @@ public class LocalizeCtrl : Singleton<LocalizeCtrl>
         // be a valid index into LanguageBtn.
         for (int i = 0; i < LanguageBtn.Length; i++)
         {
-            GameObject _Image = LanguageBtn[i].transform.GetChild(1).gameObject;
-            Image Image = LanguageBtn[i].GetComponent<Image>();
-            Image.sprite = LanguageBtn_Unselected;
+            GameObject SelectedIcon = LanguageBtn[i].transform.GetChild(1).gameObject;
+            Image BtnImage = LanguageBtn[i].GetComponent<Image>();
+            BtnImage.sprite = LanguageBtn_Unselected;
 
-            Image _Image2 = _Image.GetComponent<Image>();
-            _Image2.color = new Color32(255, 255, 255, 0);
+            Image IconImage = SelectedIcon.GetComponent<Image>();
+            IconImage.color = new Color32(255, 255, 255, 0);
         }
 
-        GameObject _Image3 = LanguageBtn[_SelectedNum].transform.GetChild(1).gameObject;
-        Image Image3 = LanguageBtn[_SelectedNum].GetComponent<Image>();
-        Image3.color = new Color32(255, 255, 255, 255);
-        Image3.sprite = LanguageBtn_Selected;
+        GameObject _SelectedIcon = LanguageBtn[_SelectedNum].transform.GetChild(1).gameObject;
+        Image _SelectedBtnImage = LanguageBtn[_SelectedNum].GetComponent<Image>();
+        _SelectedBtnImage.color = new Color32(255, 255, 255, 255);
+        _SelectedBtnImage.sprite = LanguageBtn_Selected;
 
-        Image _Image4 = _Image3.GetComponent<Image>();
-        _Image4.color = new Color32(255, 255, 255, 255);
+        Image _SelectedIconImage = _SelectedIcon.GetComponent<Image>();
+        _SelectedIconImage.color = new Color32(255, 255, 255, 255);
     }
 
     public void LanguageSet()
