@@ -41,22 +41,22 @@ public class CheckAndroidPermissionScene : MonoBehaviour
 
     void Start()
     {
-        bool isRequestPermission = false;
+        bool isPermissionGranted = false;
 
         if (Application.platform == RuntimePlatform.Android)
         {
             if (CheckPermissions())
             {
-                isRequestPermission = true;
+                isPermissionGranted = true;
             }               
         }
         else
         {
-            isRequestPermission = true;
+            isPermissionGranted = true;
         }
 
         // True means nothing has to be asked, so the scene changes at once.
-        if (isRequestPermission)
+        if (isPermissionGranted)
         {
             GoNextScene();
         }
