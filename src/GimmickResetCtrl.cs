@@ -117,18 +117,18 @@ public class GimmickResetCtrl : MonoBehaviour
 
         if (ChildObje.Length > 0)
         {
-            int ValueA = 0;
+            int RandCaseMax = 0;
             // Two children give cases 0 to 2; three give 0 to 3, where case 3 shows none. Only the
             // first two entries are ever shown. Other lengths give Range(0, 0), which returns 0.
             if (ChildObje.Length == 2)
             {
-                ValueA = 3;
+                RandCaseMax = 3;
             }
             if (ChildObje.Length == 3)
             {
-                ValueA = 4;
+                RandCaseMax = 4;
             }
-            int RandCase = UnityEngine.Random.Range(0, ValueA);
+            int RandCase = UnityEngine.Random.Range(0, RandCaseMax);
 
 
             // Hide all first so only the chosen case stays visible.
