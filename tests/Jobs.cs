@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, started where Unity or a button starts it.</summary>
+/// <summary>One test for each job the game's code offers, started where Unity or a button starts it.</summary>
 public class Jobs : Play
 {
     [Fact]
