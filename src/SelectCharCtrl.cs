@@ -228,7 +228,7 @@ public class SelectCharCtrl : Singleton<SelectCharCtrl>
             _ColorZeroObj.color = (new Color32(255, 255, 255, 0));
 
             //2.5 모든 캐릭 i上の Button compornent color setting
-            Image _Character_Color = Item_Character[i].gameObject.GetComponent<Image>();
+            Image _Character_Color = Item_Character[i].GetComponent<Image>();
             _Character_Color.color = (new Color32(0, 0, 0, 30));
         }
 
@@ -236,7 +236,7 @@ public class SelectCharCtrl : Singleton<SelectCharCtrl>
         Image _ColorWhiteObj = _SelectedIcon.GetComponent<Image>();
         _ColorWhiteObj.color = (Color.white); //2.6 선택된 항목 눈동자 흰색상 변경
 
-        Image _SelectedCharColor = Item_Character[Set_CharNum].gameObject.GetComponent<Image>();
+        Image _SelectedCharColor = Item_Character[Set_CharNum].GetComponent<Image>();
         _SelectedCharColor.color = (new Color32(255, 255, 255, 160));//"2.7 선택된 button color 변경 ! "
 
         if (PuchaceInt != 1)
