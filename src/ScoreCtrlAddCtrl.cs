@@ -143,17 +143,17 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
         if (_Type == "FeverEx" && GlobalData.isFeverOn)
         {
 
-            int PointGet2 = 0;
+            int PointGet = 0;
             if (GlobalData.IsGetTimeFever)
             {
-                PointGet2 = (int)Mathf.Round(StepCount * GlobalData.ExplosionPoint_Fever);
+                PointGet = (int)Mathf.Round(StepCount * GlobalData.ExplosionPoint_Fever);
             }
             if (GlobalData.IsGetDistFever)
             {
-                PointGet2 = (int)Mathf.Round(_DistStepCount * GlobalData.ExplosionPoint_Fever);
+                PointGet = (int)Mathf.Round(_DistStepCount * GlobalData.ExplosionPoint_Fever);
             }
 
-            ScoreCtrl.Instance.ScoreCheck(PointGet2, _GetPos, true);
+            ScoreCtrl.Instance.ScoreCheck(PointGet, _GetPos, true);
             
         }
 
@@ -206,12 +206,12 @@ public class ScoreCtrlAddCtrl : Singleton<ScoreCtrlAddCtrl> {
         // Fixed ratio: 1 fever and 3 points per combo level.
         if (_Type == "IsProgress")
         {
-            int FeverGet2 = StepCount;
-            int PointGet2 = StepCount * 3;
+            int FeverGet = StepCount;
+            int PointGet = StepCount * 3;
 
-            FeverCtrl.Instance.FeverCheck(FeverGet2);
+            FeverCtrl.Instance.FeverCheck(FeverGet);
 
-            ScoreCtrl.Instance.ScoreCheck(PointGet2, _GetPos, true);
+            ScoreCtrl.Instance.ScoreCheck(PointGet, _GetPos, true);
         }
 
     }
