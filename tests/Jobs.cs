@@ -314,7 +314,7 @@ public class Jobs : Play
     public void ItemSlotShowsWhatItsFlagsAsk()
     {
         Load(Scenes.Main);
-        var slot = Get<GimmickCtrl>().GimmickSet[0].GetComponentsInChildren<ItemCtrl>(true)[1];
+        var slot = Slot(0, 1);
         Assert.True(slot._Point.activeSelf);
         Assert.False(slot._Fever.activeSelf);
         Assert.False(slot._Mon.activeSelf);
